@@ -1,6 +1,7 @@
 // The host's input: turns one typed command into the click, collision or passing time that the engine would
 // deliver, then runs one frame of 1/50 s; `show` prints what the scene shows.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -48,7 +49,7 @@ public static class Commands
 	static bool Do(string[] words)
 	{
 		string word = words.ElementAtOrDefault(1);
-		bool number = float.TryParse(word, out float n);
+		bool number = float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out float n);
 		switch (words.FirstOrDefault())
 		{
 			case "load" when number: Application.LoadLevel((int)n); return true;
