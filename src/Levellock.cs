@@ -189,9 +189,9 @@ public class Levellock : MonoBehaviour
 					PlayerPrefs.SetInt("diamondscore", diamondScore);
 					Debug.Log(PlayerPrefs.GetInt("diamondscore"));
 					carslock[count].transform.GetChild(0).gameObject.SetActive(false);
-					// Each purchase writes a whole lock string that also opens every lower car, so
-					// cars are expected to be bought in order. Example: buying car 2 writes
-					// "0,0,0,1".
+					// Each purchase writes a whole lock string that also opens every lower car, so it
+					// clears their overlays too: a lower car bought later would write a string that
+					// relocks the higher one. Example: buying car 2 writes "0,0,0,1".
 					PlayerPrefs.SetString("carslock", "0,0,1,1");
 					PlayerPrefs.SetInt("whocar", count);
 					Debug.Log(PlayerPrefs.GetInt("whocar"));
@@ -210,6 +210,7 @@ public class Levellock : MonoBehaviour
 					PlayerPrefs.SetInt("diamondscore", diamondScore);
 					Debug.Log(PlayerPrefs.GetInt("diamondscore"));
 					carslock[count].transform.GetChild(0).gameObject.SetActive(false);
+					carslock[1].transform.GetChild(0).gameObject.SetActive(false);
 					PlayerPrefs.SetString("carslock", "0,0,0,1");
 					PlayerPrefs.SetInt("whocar", count);
 					splitstring = PlayerPrefs.GetString("carslock").Split(","[0]);
@@ -228,6 +229,8 @@ public class Levellock : MonoBehaviour
 					PlayerPrefs.SetInt("diamondscore", diamondScore);
 					Debug.Log(PlayerPrefs.GetInt("diamondscore"));
 					carslock[count].transform.GetChild(0).gameObject.SetActive(false);
+					carslock[1].transform.GetChild(0).gameObject.SetActive(false);
+					carslock[2].transform.GetChild(0).gameObject.SetActive(false);
 					PlayerPrefs.SetString("carslock", "0,0,0,0");
 					PlayerPrefs.SetInt("whocar", count);
 					splitstring = PlayerPrefs.GetString("carslock").Split(","[0]);

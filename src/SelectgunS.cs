@@ -201,6 +201,7 @@ public class SelectgunS : MonoBehaviour
 						GunSlt = temp;
 						PlayerPrefs.SetInt("selectgun", GunSlt);
 						equipped[temp].gameObject.SetActive(true);
+						equip[temp].gameObject.SetActive(false);
 					}
 					else if (!guns[i].transform.GetChild(0).transform.gameObject.activeInHierarchy)
 					{
@@ -236,9 +237,11 @@ public class SelectgunS : MonoBehaviour
 						CoinScore -= prise[temp];
 						PlayerPrefs.SetInt("coinscore", CoinScore);
 						gun2unlock = true;
-						// Unlocking gun 2 sets the count to 3, which also opens gun 1 on the next
-						// start.
+						// Unlocking gun 2 sets the count to 3, which also opens gun 1, so its overlay
+						// goes now: buying it later would lower the count to 2 and relock gun 2.
 						PlayerPrefs.SetInt("gunlock", 3);
+						guns[1].transform.GetChild(0).gameObject.SetActive(false);
+						gun1text.gameObject.SetActive(false);
 						gun2text.gameObject.SetActive(false);
 						for (int i = 0; i < 3; i++)
 						{
@@ -264,6 +267,7 @@ public class SelectgunS : MonoBehaviour
 						PlayerPrefs.SetInt("selectgun", GunSlt);
 						PlayerPrefs.SetInt("gunlock", temp+1);
 						equipped[temp].gameObject.SetActive(true);
+						equip[temp].gameObject.SetActive(false);
 					}
 					else if (!guns[i].transform.GetChild(0).transform.gameObject.activeInHierarchy)
 					{

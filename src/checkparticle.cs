@@ -23,12 +23,15 @@ public class checkparticle : MonoBehaviour
 	{
 		if (other.transform.tag =="RocketHeli")
 		{
-	         // These come from the rocket, which only sets them on a ground hit; otherwise they
-	         // may be unset.
+	         // These come from the rocket, which only sets them on a ground hit and may handle the
+	         // hit after this; unset, there is nothing to attach.
 	         dustparticle =  other.transform.GetComponent<destroyrocketheli>().temp;
 	         explosionparticle = other.transform.GetComponent<destroyrocketheli>().temp1;
-			explosionparticle.transform.parent = this.transform;
-			dustparticle.transform.parent = this.transform; 
+			if (explosionparticle && dustparticle)
+			{
+				explosionparticle.transform.parent = this.transform;
+				dustparticle.transform.parent = this.transform; 
+			}
 		}
 	}
 }

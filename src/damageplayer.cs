@@ -161,11 +161,12 @@ public class damageplayer : MonoBehaviour
         if (GameObject.FindWithTag("player"))
         {
 
-            // Revives only a dead player: adds 100 health capped at 100 and resumes time.
+            // Revives only a dead player: restores full health, as the full bar shows, and resumes
+            // time.
             if (health <= 0)
             {
                 healthbar.fillAmount = healthbar.fillAmount + 1f;
-                health += 100;
+                health = 100;
                 videoPanel.gameObject.SetActive(false);
                 videofound.SetActive(false);
                 Time.timeScale = 1f;

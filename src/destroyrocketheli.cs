@@ -27,10 +27,12 @@ public class destroyrocketheli : MonoBehaviour
 
 	private void OnCollisionEnter(Collision collision)
 	{
-		// Handles only the first collision so one rocket never deals damage twice.
+		// Handles only the first collision with a tagged object below, so one rocket never deals
+		// damage twice; an untagged contact leaves it live.
 		if (!hit)
 		{
-			hit = true;
+			hit = collision.transform.tag == "enemey" || collision.transform.tag == "player" ||
+				collision.transform.tag == "ground" || collision.transform.tag == "heli";
 			if (collision.transform.tag == "enemey")
 			{
 				Destroy(this.transform.gameObject);

@@ -48,6 +48,13 @@ public class GarageTests : Play
 		Assert.False(Locked(Garage.carslock[1]));
 		Assert.Equal("400", Garage.carscore.text);
 		Assert.True(Garage.nextlevelbtn.enabled);
+
+		// A higher car opens the lower ones: none is sold again, and no later sale relocks it.
+		PlayerPrefs.saved.Clear();
+		Run("load 0", "next", "next", "buycar", "back", "buycar", "load 0");
+		Assert.Equal(300, Garage.diamondScore);
+		Assert.Equal("0,0,0,1", PlayerPrefs.GetString("carslock"));
+		Assert.False(Locked(Garage.carslock[2]));
 	}
 
 	[Fact]
@@ -107,6 +114,13 @@ public class GarageTests : Play
 		Assert.False(Locked(picker.guns[1]));
 		Assert.True(picker.equipped[1].gameObject.activeSelf);
 		Assert.All(picker.gunpoints, mount => Assert.Equal(new[] { false, true, false }, Models(mount)));
+
+		// Gun 2 opens gun 1 too: it is not sold again, and gun 2 stays open.
+		PlayerPrefs.saved.Clear();
+		PlayerPrefs.SetInt("coinscore", 400);
+		Run("load 0", "gun 2", "gun 1", "load 0");
+		Assert.Equal(150, Find<SelectgunS>().CoinScore);
+		Assert.False(Locked(Find<SelectgunS>().guns[2]));
 	}
 
 	[Fact]

@@ -50,6 +50,10 @@ public class LevelTests : Play
 		Assert.Empty(Named("rocket(Clone)"));
 		Assert.Equal(2, Named("explosion(Clone)").Length);
 
+		// The ground may hear of the hit before the rocket has made its effects.
+		GameObject late = Object.Instantiate(Scenes.rocket, Vector3.up, Quaternion.identity);
+		Assert.DoesNotContain("Exception", Log(() => Engine.Collide(ground.gameObject, late, Vector3.up)));
+
 		Run("rocket heli", "rocket heli", "rocket heli");
 		Assert.Equal(25, Find<heli>().health);
 		Run("rocket heli");

@@ -28,14 +28,16 @@ public abstract class Play
 	}
 
 	// What the commands print, the engine's and the ad stand-ins' logs among it.
-	protected static string Log(params string[] lines)
+	protected static string Log(params string[] lines) => Log(() => Run(lines));
+
+	protected static string Log(Action play)
 	{
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
 		try
 		{
-			Run(lines);
+			play();
 		}
 		finally
 		{
