@@ -28,15 +28,15 @@ public class Rocketgenrate : MonoBehaviour
 		{
 			// Range with int bounds excludes the upper bound, so any index is valid; an empty
 			// point list would throw.
-			int rockpints = UnityEngine.Random.Range(0, rocketpoint.Length);
-			GameObject genrate = Instantiate(rocketgenrate, rocketpoint[rockpints].transform.position,Quaternion.identity);
+			int rocketpointindex = UnityEngine.Random.Range(0, rocketpoint.Length);
+			Instantiate(rocketgenrate, rocketpoint[rocketpointindex].transform.position,Quaternion.identity);
 			rockettimer = 0f;
 		}
 		healthtimer += Time.deltaTime;
 		if (healthtimer > 40)
 		{
-			int healthpoints = UnityEngine.Random.Range(0, healthpoint.Length);
-			GameObject healthgen = Instantiate(healthgenrate, healthpoint[healthpoints].transform.position,Quaternion.identity);
+			int healthpointindex = UnityEngine.Random.Range(0, healthpoint.Length);
+			Instantiate(healthgenrate, healthpoint[healthpointindex].transform.position,Quaternion.identity);
 			healthtimer = 0f;
 		}
 	}
