@@ -19,10 +19,8 @@ public class LoadingScreen : MonoBehaviour
     void Start()
     {
         StartCoroutine(AsynchronousLoad(MainM.loadscenenum));
-        int Cscore = PlayerPrefs.GetInt("coinscore");
-        int Dscore = PlayerPrefs.GetInt("diamondscore");
-        Ctext.text = Cscore.ToString();
-        Dtext.text = Dscore.ToString();
+        Ctext.text = PlayerPrefs.GetInt("coinscore").ToString();
+        Dtext.text = PlayerPrefs.GetInt("diamondscore").ToString();
     }
 
     private IEnumerator AsynchronousLoad(int scenetoload)
