@@ -219,7 +219,7 @@ public class damageplayer : MonoBehaviour
         {
             Debug.Log(i);
             GameObject spawnexp =
-                Instantiate(explosion, this.transform.position, this.transform.rotation) as GameObject;
+                Instantiate(explosion, this.transform.position, this.transform.rotation);
             spawnexp.transform.parent = this.transform;
         }
 

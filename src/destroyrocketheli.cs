@@ -50,8 +50,8 @@ public class destroyrocketheli : MonoBehaviour
 			{
 				// Keeps the spawned effects so checkparticle on the ground can attach them to
 				// itself.
-				temp1 = Instantiate(explosion, collision.contacts[0].point, Quaternion.identity) as GameObject;
-				temp = Instantiate(dustparticle, collision.contacts[0].point, Quaternion.identity) as GameObject;
+				temp1 = Instantiate(explosion, collision.contacts[0].point, Quaternion.identity);
+				temp = Instantiate(dustparticle, collision.contacts[0].point, Quaternion.identity);
 				Destroy(this.transform.gameObject);
 			}
 
