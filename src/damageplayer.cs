@@ -16,8 +16,8 @@ public class damageplayer : MonoBehaviour
     public float health = 100;
     public float fireRate = 0.3f;
     public GameObject explosion;
-    private AdsManager AD = new AdsManager();
-    private GoogleMobileAdsDemoScript Ad = new GoogleMobileAdsDemoScript();
+    private AdsManager rewardedAds = new AdsManager();
+    private GoogleMobileAdsDemoScript interstitialAds = new GoogleMobileAdsDemoScript();
     public static damageplayer instance = null;
     public bool takar;
     public float timer;
@@ -87,19 +87,19 @@ public class damageplayer : MonoBehaviour
    /// Static so one failure prompt appears per death across instances; the revive clears it.
    /// </summary>
    public static bool isOnce;
-    public void  hiting(float damgrte)
+    public void  hiting(float damage)
     {
         
-        health -= damgrte;
+        health -= damage;
         // The bar assumes 100 health fills it. Example: 25 damage cuts fillAmount by 0.25.
-        healthbar.fillAmount -= damgrte/100;
+        healthbar.fillAmount -= damage/100;
         #region for failed
         // On the first drop to zero, pauses the game and shows the revive panel; more hits while
         // paused only push health lower.
         if(health <= 0 && isOnce == false)
         {
             videoPanel.gameObject.SetActive(true);
-            Ad.ShowIntersitial();
+            interstitialAds.ShowIntersitial();
             isOnce = true;
             Time.timeScale = 0f;
             
@@ -200,10 +200,10 @@ public class damageplayer : MonoBehaviour
         // Gamemanager are required here, while heli and smthfollow are checked first.
         FindObjectOfType<Gun>().enabled = false;
         destroyplayer();
-        GameObject[] enemys = GameObject.FindGameObjectsWithTag("enemey");
-        foreach (GameObject ab in enemys)
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemey");
+        foreach (GameObject enemy in enemies)
         {
-            Destroy(ab);
+            Destroy(enemy);
         }
 
         if (FindObjectOfType<smthfollow>())
