@@ -245,10 +245,10 @@ public class Levellock : MonoBehaviour
 		}
 	}
 
-	public void classicclk(int counter)
+	public void classicclk(int level)
 	{
-		PlayerPrefs.SetInt("LL", counter);
-		print(counter);
+		PlayerPrefs.SetInt("LL", level);
+		print(level);
 	}
 
 	public void loadselectedlevel()
