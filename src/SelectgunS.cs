@@ -113,7 +113,7 @@ public class SelectgunS : MonoBehaviour
 		gunscore.text = CoinScore.ToString();
 	}
 
-	public void gunselectclik(int temp)
+	public void gunselectclik(int gun)
 	{
 		for (int i = 0; i < 2; i++)
 		{
@@ -122,19 +122,19 @@ public class SelectgunS : MonoBehaviour
 		}
 
 		// Gun 0 is never locked, so it is equipped directly with no price check.
-		if (temp < 1)
+		if (gun < 1)
 		{
 			Debug.Log("inside");
 			
 			for (int i = 0; i < 3; i++)
 			{
-				if (i == temp)
+				if (i == gun)
 				{
-					GunSlt = temp;
+					GunSlt = gun;
 					PlayerPrefs.SetInt("selectgun", GunSlt);
 
-					equipped[temp].gameObject.SetActive(true);
-					equip[temp].gameObject.SetActive(false);
+					equipped[gun].gameObject.SetActive(true);
+					equip[gun].gameObject.SetActive(false);
 				}
 
 				else if (!guns[i].transform.GetChild(0).transform.gameObject.activeInHierarchy)
@@ -161,28 +161,28 @@ public class SelectgunS : MonoBehaviour
 			}
 		}
 
-		else if (temp == 1)
+		else if (gun == 1)
 		{
-			if (guns[temp].transform.GetChild(0).transform.gameObject.activeInHierarchy)
+			if (guns[gun].transform.GetChild(0).transform.gameObject.activeInHierarchy)
 			{
 				// Buying only unlocks and offers equip; the player must press again to equip.
-				if (CoinScore >= prise[temp])
+				if (CoinScore >= prise[gun])
 				{
-					if (guns[temp].transform.GetChild(0).gameObject.activeInHierarchy)
+					if (guns[gun].transform.GetChild(0).gameObject.activeInHierarchy)
 					{
-						guns[temp].transform.GetChild(0).gameObject.SetActive(false);
-						CoinScore -= prise[temp];
+						guns[gun].transform.GetChild(0).gameObject.SetActive(false);
+						CoinScore -= prise[gun];
 						PlayerPrefs.SetInt("coinscore", CoinScore);
 						gun1unlock = true;
-						PlayerPrefs.SetInt("gunlock", temp);
+						PlayerPrefs.SetInt("gunlock", gun);
 						// Raises the unlocked count to 2 so gun 1 stays open on the next start.
 						PlayerPrefs.SetInt("gunlock", 2);
 						gun1text.gameObject.SetActive(false);
 						for (int i = 0; i < 3; i++)
 						{
-							if (i == temp)
+							if (i == gun)
 							{
-								equip[temp].gameObject.SetActive(true);
+								equip[gun].gameObject.SetActive(true);
 							}
 							else
 							{
@@ -192,16 +192,16 @@ public class SelectgunS : MonoBehaviour
 					}
 				}
 			}
-			else if (temp == 1 && !guns[temp].transform.GetChild(0).transform.gameObject.activeInHierarchy)
+			else if (gun == 1 && !guns[gun].transform.GetChild(0).transform.gameObject.activeInHierarchy)
 			{
 				for (int i = 0; i < 3; i++)
 				{
-					if (i == temp)
+					if (i == gun)
 					{
-						GunSlt = temp;
+						GunSlt = gun;
 						PlayerPrefs.SetInt("selectgun", GunSlt);
-						equipped[temp].gameObject.SetActive(true);
-						equip[temp].gameObject.SetActive(false);
+						equipped[gun].gameObject.SetActive(true);
+						equip[gun].gameObject.SetActive(false);
 					}
 					else if (!guns[i].transform.GetChild(0).transform.gameObject.activeInHierarchy)
 					{
@@ -225,16 +225,16 @@ public class SelectgunS : MonoBehaviour
 				}
 			}
 		}
-		if (temp == 2)
+		if (gun == 2)
 		{
-			if (guns[temp].transform.GetChild(0).transform.gameObject.activeInHierarchy)
+			if (guns[gun].transform.GetChild(0).transform.gameObject.activeInHierarchy)
 			{
-				if (CoinScore >= prise[temp])
+				if (CoinScore >= prise[gun])
 				{
-					if (guns[temp].transform.GetChild(0).gameObject.activeInHierarchy)
+					if (guns[gun].transform.GetChild(0).gameObject.activeInHierarchy)
 					{
-						guns[temp].transform.GetChild(0).gameObject.SetActive(false);
-						CoinScore -= prise[temp];
+						guns[gun].transform.GetChild(0).gameObject.SetActive(false);
+						CoinScore -= prise[gun];
 						PlayerPrefs.SetInt("coinscore", CoinScore);
 						gun2unlock = true;
 						// Unlocking gun 2 sets the count to 3, which also opens gun 1, so its overlay
@@ -245,9 +245,9 @@ public class SelectgunS : MonoBehaviour
 						gun2text.gameObject.SetActive(false);
 						for (int i = 0; i < 3; i++)
 						{
-							if (i == temp)
+							if (i == gun)
 							{
-								equip[temp].gameObject.SetActive(true);
+								equip[gun].gameObject.SetActive(true);
 							}
 							else
 							{
@@ -257,17 +257,17 @@ public class SelectgunS : MonoBehaviour
 					}
 				}
 			}
-			else if (temp == 2 && !guns[temp].transform.GetChild(0).transform.gameObject.activeInHierarchy)
+			else if (gun == 2 && !guns[gun].transform.GetChild(0).transform.gameObject.activeInHierarchy)
 			{
 				for (int i = 0; i < 3; i++)
 				{
-					if (i == temp)
+					if (i == gun)
 					{
-						GunSlt = temp;
+						GunSlt = gun;
 						PlayerPrefs.SetInt("selectgun", GunSlt);
-						PlayerPrefs.SetInt("gunlock", temp+1);
-						equipped[temp].gameObject.SetActive(true);
-						equip[temp].gameObject.SetActive(false);
+						PlayerPrefs.SetInt("gunlock", gun+1);
+						equipped[gun].gameObject.SetActive(true);
+						equip[gun].gameObject.SetActive(false);
 					}
 					else if (!guns[i].transform.GetChild(0).transform.gameObject.activeInHierarchy)
 					{
